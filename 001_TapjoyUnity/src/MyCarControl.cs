@@ -1,0 +1,152 @@
+using UnityEngine;
+
+public class MyCarControl : MonoBehaviour
+{
+    float angleDifference;
+    public GameObject parkingProgress;
+
+    float progressFactor;
+    float angleProgress;
+    UILabel healthCounter;
+    UISprite healthBar;
+    float healthLeft;
+    GameObject spark;
+    GameObject[] parkingLots;
+
+    // Use this for initialization
+    void Start()
+    {
+        parkingLots = new GameObject[2];
+        parkingProgress.SetActive(false);
+        healthLeft = Constants.healthStatus[PlayerPrefs.GetInt("CurrentCar",0)];
+
+        healthBar = GameObject.FindGameObjectWithTag("healthbar").transform.GetComponent<UISprite>();
+        spark = Resources.Load("Spark") as GameObject;
+        Constants.totalParkings = 0;
+        if (PlayerPrefs.GetInt("CurrentLevel", 0) == 3 || PlayerPrefs.GetInt("CurrentLevel", 0) == 8)
+        {
+            parkingLots[0] = GameObject.FindGameObjectWithTag("parking01").gameObject;
+            parkingLots[1] = GameObject.FindGameObjectWithTag("parking02").gameObject;
+            parkingLots[1].SetActive(false);
+            Constants.totalParkings = 2;
+        }
+        
+        UpdateHealthLabel();
+
+   
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void OnTriggerStay(Collider collider)
+    {
+        if (collider.gameObject.name.Contains("ParkingLot") && !Constants.isParkingComplete)
+        {
+            if (!parkingProgress.activeSelf)
+            {
+                parkingProgress.SetActive(true);
+            }
+			progressFactor = (5 - (Vector3.Distance(transform.position,collider.transform.position)-0.8f))*10;
+            angleProgress = Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, collider.transform.eulerAngles.y) + 90);
+            angleDifference = Mathf.DeltaAngle(transform.eulerAngles.y, collider.transform.eulerAngles.y);
+
+            if (angleDifference < 0)
+            {
+                angleProgress = 50 - (Mathf.Clamp(angleProgress - 5, 1, 50));
+				progressFactor =(Mathf.Clamp(progressFactor, 1f, 50));
+                parkingProgress.transform.GetComponentInChildren<UnityEngine.UI.Slider>().value = (int)((progressFactor + angleProgress));
+				if (progressFactor + angleProgress > 97)
+                {
+                    if (rigidbody.velocity.magnitude < 5)
+                    {
+                        if (Constants.totalParkings > 0)
+                        {
+                            parkingLots[0].gameObject.SetActive(false);
+                            parkingLots[1].gameObject.SetActive(true);
+                            parkingProgress.SetActive(false);
+                            progressFactor = 0;
+                            angleProgress = 0;
+                            collider = new Collider();
+                            Constants.totalParkings--;
+                            if(GameObject.FindGameObjectWithTag("dualparkinginstructions")== null)
+                            {
+                                Instantiate(Resources.Load("DoubleParkingInstruction"));
+                            }
+                        }
+                        else if (Constants.totalParkings == 0)
+                     {
+                         ParkingComplete();
+                         Constants.totalParkings--;
+                     }
+                  }
+                }
+            }
+        }
+    }
+    void OnTriggerEnter(Collider collider)
+    {
+        if (collider.gameObject.name.Contains("ParkingLot") && !Constants.isParkingComplete)
+        {
+            parkingProgress.SetActive(true);
+        }
+    }
+
+    void OnTriggerExit(Collider collider)
+    {
+        if (collider.gameObject.name.Contains("ParkingLot") && !Constants.isParkingComplete)
+        {
+            parkingProgress.SetActive(false);
+        }
+    }
+     
+    
+    void OnCollisionEnter(Collision collision)
+    {
+		if(collision.gameObject.tag != "Ground")
+		{
+		    healthLeft--;
+		    UpdateHealthLabel();
+
+		    if (!Constants.isGameOver && healthLeft < 1)
+		    {
+		        GameOver();
+		        Constants.GameOverReason = 1;
+		    }
+		    else
+		    {
+		        UpdateHealthLabel();
+		        Instantiate(spark, collision.contacts[0].point, Quaternion.identity);
+		    }
+		}
+    }
+    void ParkingComplete()
+    {
+        rigidbody.isKinematic = true;
+        GameObject levelClearMenu=Instantiate(Resources.Load("Menu/LevelClearMenu")) as GameObject;
+        Constants.isParkingComplete = true;
+        Invoke("ShowAds",1);
+    }
+    
+	public void GameOver()
+	{
+		rigidbody.isKinematic = true;
+		Constants.isGameOver = true;
+		GameObject.FindGameObjectWithTag ("GameManager").SendMessage ("HideEveryThing");
+		GameObject.FindGameObjectWithTag("COM").transform.localEulerAngles=new Vector3(0,30,0);
+		GameObject.FindGameObjectWithTag ("MainCamera").SendMessage ("PlayFailAudio");
+		Invoke ("LoadFailMenu", 2);
+	}
+	
+    void LoadFailMenu()
+    {
+        Instantiate(Resources.Load("Menu/LevelFailedMenu"));
+    }
+    void UpdateHealthLabel()
+    {
+        healthBar.fillAmount = healthLeft/Constants.healthStatus[PlayerPrefs.GetInt("CurrentCar",0)];
+    }
+    
+}

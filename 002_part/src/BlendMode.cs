@@ -1,0 +1,9 @@
+public enum BlendMode
+{
+	Copy,
+	Multiply,
+	MultiplyDouble,
+	Add,
+	AddSmoooth,
+	Blend
+}

@@ -140,6 +140,14 @@ public class MyCarControl : MonoBehaviour
 		Invoke ("LoadFailMenu", 2);
 	}
 	
+    void ShowAds()
+    {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            GameObject.FindGameObjectWithTag("AdsManager").SendMessage("ShowInterstitial");
+        }
+    }
+
     void LoadFailMenu()
     {
         Instantiate(Resources.Load("Menu/LevelFailedMenu"));

@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+	[Fact]
+	public void J9_GameStartSpawnsCarAndLevelPlacesTheCarAndOffersRateUsOnEvenLevels ()
+	{
+		Constants.gearInput = -1;
+		Play.Level (2);
+		GameObject car = GameObject.FindGameObjectWithTag ("Player");
+		Assert.Equal ("Car01(Clone)", car.name);
+		Assert.NotNull (Host.Find ("Level02(Clone)"));
+		Assert.NotNull (Host.Find ("Description(Clone)"));
+		Assert.Equal (new Vector3 (-128.69f, -9.838316f, -271.39f), car.transform.position);
+		Assert.Equal (90, car.transform.eulerAngles.y);
+		Assert.Equal (1, Constants.gearInput);
+		Assert.True (Play.Shown ("RateUsMenu"));
+
+		Play.Level (3);
+		Assert.False (Play.Shown ("RateUsMenu"));
+	}
+
+	[Fact]
+	public void J16_TimerCountsTheLevelTimeDownAndEndsTheGameWithTimeOut ()
+	{
+		Play.Level (1);
+		Play.Run ("wait 30");
+		Assert.StartsWith ("00:59:", Play.Get<UILabel> ("TimerLabel").text);
+		Assert.False (Constants.isGameOver);
+		Play.Run ("wait 59.5");
+		Assert.True (Constants.isGameOver);
+		Assert.Equal (2, Constants.GameOverReason);
+		Assert.Equal ("00:00:00", Play.Any ("TimerLabel").GetComponent<UILabel> ().text);
+	}
+
+	[Fact]
+	public void J17_GameOverStopsTheCarHidesTheHudAndShowsTheReasonAfterTwoSeconds ()
+	{
+		Play.Level (1);
+		Constants.starsPerLevel[0] = 3;
+		string output = Play.Run ("wait 89.5");
+		Assert.Contains ("PlayOneShot fail", output);
+		Assert.True (GameObject.FindGameObjectWithTag ("Player").rigidbody.isKinematic);
+		Assert.False (Play.Shown ("HudMenu"));
+		Assert.False (Play.Shown ("GameOverMenu"));
+		Play.Run ("wait 2");
+		Assert.True (Play.Shown ("GameOverMenu"));
+		Assert.True (Play.Get<UISprite> ("TimeOut").enabled);
+		Assert.False (Play.Get<UISprite> ("GotAccident").enabled);
+		Assert.Equal (0, MyPlayerPrefs.GetIntArray ("starsPerLevel", null)[0]);
+	}
+
+	[Fact]
+	public void J20_SoundManagerPlaysTheClipOfEachMessage ()
+	{
+		Play.Level (1);
+		GameObject camera = GameObject.FindGameObjectWithTag ("MainCamera");
+		string[] messages = { "PlayCollisionAudio", "PlayWinningAudio", "PlayFailAudio", "EngineSoundAudio" };
+		string output = Play.Capture (() => { foreach (string m in messages) camera.SendMessage (m); });
+		Assert.Equal (new[] { "PlayOneShot collision", "PlayOneShot winning", "PlayOneShot fail", "PlayOneShot enginestart" },
+			output.Split ('\n').Select (l => l.Trim ()).Where (l => l != ""));
+	}
+
+	[Fact]
+	public void J21_SubMenusSlideInOnUnscaledTime ()
+	{
+		Play.Level (1);
+		Play.Run ("wait 91.5");
+		Transform menu = Host.Find ("FailSubMenu").transform;
+		Time.timeScale = 0;
+		Play.Run ("wait 0.5");
+		Assert.InRange (menu.position.y, 0f, 1.9f);
+		Play.Run ("wait 2");
+		Assert.Equal (-0.2f, menu.position.y, 3);
+	}
+}

@@ -194,10 +194,10 @@ static class Scenes
 		Vector3 ahead = new Vector3 (MathF.Sin (yaw), 0, MathF.Cos (yaw));
 		Part (level, "Obstacle", "Untagged", at.start - ahead * 12, at.yaw, false);
 		if (n == 1) {
-			Part (level, "ParkingLot", "Untagged", at.start + ahead * 20, at.yaw + 90, true);
+			Part (level, "ParkingLot", "Untagged", at.start + ahead * 20, at.yaw - 90, true);
 		} else {
-			Part (level, "ParkingLot01", "parking01", at.start + ahead * 20, at.yaw + 90, true);
-			Part (level, "ParkingLot02", "parking02", at.start + ahead * 40, at.yaw + 90, true);
+			Part (level, "ParkingLot01", "parking01", at.start + ahead * 20, at.yaw - 90, true);
+			Part (level, "ParkingLot02", "parking02", at.start + ahead * 40, at.yaw - 90, true);
 		}
 		return level;
 	}

@@ -12,6 +12,12 @@ public class MyCarControl : MonoBehaviour
     float healthLeft;
     GameObject spark;
     GameObject[] parkingLots;
+    // Driving: speeds in units per second, changes in units per second each second, turning in degrees
+    // per second at top speed.
+    public float topSpeed = 15f;
+    public float acceleration = 6f;
+    public float brakeDeceleration = 20f;
+    public float turnSpeed = 60f;
 
     // Use this for initialization
     void Start()
@@ -39,6 +45,20 @@ public class MyCarControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+    }
+
+    // Drives along the car's heading by the inputs that InputControls and Steering write.
+    void FixedUpdate()
+    {
+        if (rigidbody.isKinematic)
+        {
+            return;
+        }
+        float speed = transform.InverseTransformDirection(rigidbody.velocity).z;
+        speed = Mathf.MoveTowards(speed, (Constants.accelInput * Constants.gearInput + Constants.reverseInput) * topSpeed, acceleration * Time.deltaTime);
+        speed = Mathf.MoveTowards(speed, 0, Constants.brakeInput * brakeDeceleration * Time.deltaTime);
+        transform.Rotate(0, Constants.steeringInput * turnSpeed * speed / topSpeed * Time.deltaTime, 0);
+        rigidbody.velocity = transform.forward * speed;
     }
 
     void OnTriggerStay(Collider collider)

@@ -110,7 +110,8 @@ namespace UnityEngine
 		}
 
 		/// Bodies move by their velocity; a body's sphere overlapping a trigger gets OnTriggerEnter, Stay and
-		/// Exit, and its first overlap with a solid collider sends OnCollisionEnter and stops it.
+		/// Exit. A solid collider stops a body and keeps it resting against it; the first touch sends
+		/// OnCollisionEnter.
 		static void Physics ()
 		{
 			List<SphereCollider> colliders = Live<SphereCollider> ();
@@ -119,7 +120,13 @@ namespace UnityEngine
 				SphereCollider own = body.GetComponent<SphereCollider> ();
 				foreach (SphereCollider other in colliders) {
 					if (own == null || other.gameObject == body.gameObject || body.destroyed) continue;
-					bool inside = Vector3.Distance (own.transform.position, other.transform.position) < own.radius + other.radius;
+					float reach = own.radius + other.radius;
+					Vector3 apart = own.transform.position - other.transform.position;
+					bool inside = apart.magnitude < reach + (other.isTrigger ? 0 : 0.001f);
+					if (inside && !other.isTrigger) {
+						body.velocity = Vector3.zero;
+						body.transform.position = other.transform.position + apart * (reach / apart.magnitude);
+					}
 					if (!inside) {
 						if (body.touching.Remove (other) && other.isTrigger) Message (body, "OnTriggerExit", other);
 					} else if (!body.touching.Add (other)) {
@@ -127,7 +134,6 @@ namespace UnityEngine
 					} else if (other.isTrigger) {
 						Message (body, "OnTriggerEnter", other);
 					} else {
-						body.velocity = Vector3.zero;
 						Message (body, "OnCollisionEnter", new Collision { gameObject = other.gameObject, contacts = new[] { new ContactPoint { point = other.transform.position } } });
 					}
 				}

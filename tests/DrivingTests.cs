@@ -4,7 +4,7 @@ using Xunit;
 public class DrivingTests
 {
 	/// From level 1's or level 3's start, a straight drive that stops in the (first) lot, the brake held.
-	static readonly string[] IntoTheLot = { "press Accel", "wait 2.1", "release Accel", "press Brake", "wait 1.5" };
+	internal static readonly string[] IntoTheLot = { "press Accel", "wait 2.1", "release Accel", "press Brake", "wait 1.5" };
 
 	static Transform Car { get { return GameObject.FindGameObjectWithTag ("Player").transform; } }
 

@@ -1,9 +1,31 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class GameTests
 {
+	[Fact]
+	public void J4_OnAndroidOneAdsManagerShowsAnInterstitialAfterAClearAndOnRestartNextAndMenu ()
+	{
+		string output = Play.Level (1) + Play.Run (DrivingTests.IntoTheLot) + Play.Run ("wait 1");
+		Assert.Single (Regex.Matches (output, "Interstitial shown"));
+		Assert.Contains ("Interstitial shown", Play.Run ("click RestartButton"));
+		Play.Run ("wait 0.1");
+		Play.Run (DrivingTests.IntoTheLot);
+		Assert.Contains ("Interstitial shown", Play.Run ("click NextButton"));
+		Play.Run ("wait 0.1");
+		GameObject.FindGameObjectWithTag ("Player").SendMessage ("ParkingComplete");
+		Assert.Contains ("Interstitial shown", Play.Run ("click MenuButton", "wait 0.1"));
+		Assert.True (Play.Shown ("MainMenu"));
+		Assert.Single (Engine.Objects, o => o.tag == "AdsManager");
+
+		output = Play.Level (1, true);
+		GameObject.FindGameObjectWithTag ("Player").SendMessage ("ParkingComplete");
+		output += Play.Run ("wait 1", "click RestartButton");
+		Assert.DoesNotContain ("Interstitial", output);
+	}
+
 	[Fact]
 	public void J9_GameStartSpawnsCarAndLevelPlacesTheCarAndOffersRateUsOnEvenLevels ()
 	{

@@ -32,6 +32,7 @@ static class Scenes
 		Engine.prefabs["Menu/RateUsMenu"] = RateUsMenu;
 		Engine.prefabs["Menu/LevelClearMenu"] = LevelClearMenu;
 		Engine.prefabs["Menu/LevelFailedMenu"] = LevelFailedMenu;
+		Engine.prefabs["Menu/PauseMenu"] = PauseMenu;
 		Engine.prefabs["AdsManager"] = () => Obj ("AdsManager", null, "AdsManager").AddComponent<AdsManager> ().gameObject;
 		for (int i = 1; i <= 4; i++) {
 			int car = i;
@@ -56,6 +57,7 @@ static class Scenes
 		Button<InputControls> (hud, "Brake");
 		Button<InputControls> (hud, "GearButton", "gearF").AddComponent<UIImageButton> ();
 		Button<SeatBelt> (hud, "SeatBelt", "seatbelt").AddComponent<UIImageButton> ();
+		Button<SubMenuListener> (hud, "PauseButton");
 		Steering wheel = Sprite ("SteeringWheel", Obj ("Steering", hud), "steeringwheel").AddComponent<Steering> ();
 		wheel.transform.position = new Vector3 (-1.2f, -0.5f, 0);
 		wheel.cam = Obj ("UICamera", hud).AddComponent<Camera> ();
@@ -158,6 +160,14 @@ static class Scenes
 			Sprite (reason, sub, reason.ToLower (), reason).GetComponent<UISprite> ().enabled = false;
 		Button<SubMenuListener> (sub, "RestartButton");
 		Button<SubMenuListener> (sub, "MenuButton");
+		return root;
+	}
+
+	static GameObject PauseMenu ()
+	{
+		GameObject root = Obj ("PauseMenu", null, "PauseMenu");
+		GameObject sub = SubMenu (root, "PauseSubMenu");
+		foreach (string name in new[] { "ResumeButton", "RestartButton", "MenuButton" }) Button<SubMenuListener> (sub, name);
 		return root;
 	}
 

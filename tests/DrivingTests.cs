@@ -3,8 +3,9 @@ using Xunit;
 
 public class DrivingTests
 {
-	/// From level 1's or level 3's start, a straight drive that stops in the (first) lot, the brake held.
-	internal static readonly string[] IntoTheLot = { "press Accel", "wait 2.1", "release Accel", "press Brake", "wait 1.5" };
+	/// From level 1's or level 3's start, a belted straight drive that stops in the (first) lot, the brake
+	/// held.
+	internal static readonly string[] IntoTheLot = { "click SeatBelt", "press Accel", "wait 2.1", "release Accel", "press Brake", "wait 1.5" };
 
 	static Transform Car { get { return GameObject.FindGameObjectWithTag ("Player").transform; } }
 
@@ -35,7 +36,7 @@ public class DrivingTests
 		Play.Level (1);
 		Steering wheel = Play.Get<Steering> ("SteeringWheel");
 		// Around the wheel's centre (208, 180) clockwise, one and a half turns.
-		Play.Run ("press Accel", "down 208 300", "move 328 180", "move 209 60", "move 88 180", "move 207 300", "move 328 180", "move 209 60");
+		Play.Run ("click SeatBelt", "press Accel", "down 208 300", "move 328 180", "move 209 60", "move 88 180", "move 207 300", "move 328 180", "move 209 60");
 		Assert.Equal (-500, wheel.GetAngle ());
 		Assert.Equal (1, Constants.steeringInput);
 		Play.Run ("wait 1");
@@ -73,7 +74,7 @@ public class DrivingTests
 		Assert.True (Constants.isParkingComplete);
 
 		Play.Level (1);
-		Play.Run ("press Accel", "wait 3");
+		Play.Run ("click SeatBelt", "press Accel", "wait 3");
 		Assert.True (Car.position.z > -255.88f);
 		Assert.False (Constants.isParkingComplete);
 
@@ -90,7 +91,7 @@ public class DrivingTests
 	{
 		Play.Level (1);
 		UISprite health = Play.Get<UISprite> ("HealthBar");
-		Play.Run ("click GearButton", "press Accel", "wait 3");
+		Play.Run ("click SeatBelt", "click GearButton", "press Accel", "wait 3");
 		Assert.Equal (2 / 3f, health.fillAmount, 3);
 		Assert.NotNull (Host.Find ("Spark(Clone)"));
 		Play.Run ("click GearButton", "wait 1", "click GearButton", "wait 3");

@@ -45,6 +45,55 @@ public class GameTests
 	}
 
 	[Fact]
+	public void J13_UnbeltedDrivingWarnsTwiceThenEndsTheGameUnlessTheSeatBeltIsBuckled ()
+	{
+		Play.Level (1);
+		Play.Run ("press Accel", "wait 2");
+		Assert.Single (Engine.Objects, o => o.name == "Warning(Clone)");
+		Play.Run ("wait 1");
+		Assert.Equal (2, Engine.Objects.Count (o => o.name == "Warning(Clone)"));
+		Assert.False (Constants.isGameOver);
+		Play.Run ("wait 3");
+		Assert.True (Constants.isGameOver);
+		Play.Run ("wait 2");
+		Assert.True (Play.Get<UISprite> ("TrafficRule").enabled);
+
+		Play.Level (1);
+		Play.Run ("press Accel", "wait 2", "click SeatBelt", "wait 5");
+		Assert.False (Play.Shown ("Warning"));
+		Assert.False (Constants.isGameOver);
+		Assert.Equal ("seatbelthover", Play.Get<UIImageButton> ("SeatBelt").normalSprite);
+	}
+
+	[Fact]
+	public void J19_PauseStopsTheTimerAndTheCarAndResumeRestartAndMenuWorkFromIt ()
+	{
+		Play.Level (1);
+		Transform car = GameObject.FindGameObjectWithTag ("Player").transform;
+		UILabel timer = Play.Get<UILabel> ("TimerLabel");
+		Play.Run ("press Accel", "wait 1", "click PauseButton");
+		Vector3 at = car.position;
+		string time = timer.text;
+		Play.Run ("wait 1");
+		Assert.Equal (at, car.position);
+		Assert.Equal (time, timer.text);
+		Assert.False (Play.Shown ("HudMenu"));
+		string output = Play.Run ("click ResumeButton", "wait 0.5");
+		Assert.DoesNotContain ("no receiver", output);
+		Assert.True (Play.Shown ("HudMenu"));
+		Assert.False (Play.Shown ("PauseMenu"));
+		Assert.NotEqual (time, timer.text);
+		Assert.True (car.position.z > at.z);
+
+		Play.Run ("click PauseButton", "click RestartButton", "wait 0.1");
+		Assert.Equal (1, Time.timeScale);
+		Assert.False (Constants.isGamePause);
+		Assert.True (Play.Shown ("HudMenu"));
+		Play.Run ("click PauseButton", "click MenuButton", "wait 0.1");
+		Assert.True (Play.Shown ("MainMenu"));
+	}
+
+	[Fact]
 	public void J16_TimerCountsTheLevelTimeDownAndEndsTheGameWithTimeOut ()
 	{
 		Play.Level (1);

@@ -22,7 +22,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_MusicButtonMutesKeepsTheMuteAndRestoresItOnAwake ()
+	public void J3_MusicButtonMutesKeepsTheMuteAndRestoresItOnAwakeAndInTheGame ()
 	{
 		Play.Start (false, "click MusicButton");
 		Assert.Equal (0, AudioListener.volume);
@@ -34,6 +34,10 @@ public class MenuTests
 		Assert.Equal (1, AudioListener.volume);
 		Assert.Equal ("musicon", Play.Get<UISprite> ("MusicButtonSprite").spriteName);
 		Assert.Equal (0, PlayerPrefs.GetInt ("MusicStatus", 1));
+
+		Play.Run ("click MusicButton", "click PlayButton", "click NextButton", "click 1", "wait 0.1");
+		Assert.True (Play.Shown ("GameManager"));
+		Assert.Equal (0, AudioListener.volume);
 	}
 
 	[Fact]

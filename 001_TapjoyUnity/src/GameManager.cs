@@ -42,8 +42,9 @@ public class GameManager : MonoBehaviour {
 		InstanstiateDescriptionPopup ();
 		
 		AudioListener.volume = 1;
-		// SoundStatus 1 means muted; the default 0 keeps full volume.
-		if (PlayerPrefs.GetInt ("SoundStatus", 0) == 1) {
+		// MusicStatus 1 means muted, as the main menu's music button keeps it; the default 0 keeps full
+		// volume.
+		if (PlayerPrefs.GetInt ("MusicStatus", 0) == 1) {
 			AudioListener.volume = 0;
 		}
 		
@@ -184,6 +185,8 @@ public class GameManager : MonoBehaviour {
 			Constants.GameOverReason = 3;
 		} else {
 			Instantiate (Resources.Load ("Warning"));
+			// The warning is shown, so the next one can be scheduled.
+			Constants.warningStatus = false;
 		}
 	}
 

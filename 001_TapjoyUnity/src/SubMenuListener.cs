@@ -57,6 +57,13 @@ public class SubMenuListener : MonoBehaviour
 				}
 				break;
 
+		case "PauseButton":
+				Constants.isGamePause=true;
+				Time.timeScale=0;
+				GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideEveryThing");
+				Instantiate (Resources.Load ("Menu/PauseMenu"));
+				break;
+
 		case "RestartButton":
 				ShowAds();
 				RestartGame();

@@ -53,8 +53,7 @@ static class Scenes
 	{
 		Obj ("GameManager", null, "GameManager").AddComponent<GameManager> ();
 		GameObject hud = Obj ("HUD", null, "HudMenu");
-		Button<InputControls> (hud, "Accel");
-		Button<InputControls> (hud, "Brake");
+		Buttons<InputControls> (hud, "Accel", "Brake");
 		Button<InputControls> (hud, "GearButton", "gearF").AddComponent<UIImageButton> ();
 		Button<SeatBelt> (hud, "SeatBelt", "seatbelt").AddComponent<UIImageButton> ();
 		Button<SubMenuListener> (hud, "PauseButton");
@@ -77,9 +76,7 @@ static class Scenes
 	static GameObject MainMenu ()
 	{
 		GameObject root = Obj ("MainMenu", null, "MainMenu");
-		Button<MainMenuListener> (root, "PlayButton");
-		Button<MainMenuListener> (root, "RateUsButton");
-		Button<MainMenuListener> (root, "MoreAppsButton");
+		Buttons<MainMenuListener> (root, "PlayButton", "RateUsButton", "MoreAppsButton");
 		Button<MainMenuListener> (root, "MusicButton", "musicon").AddComponent<UIButton> ();
 		return root;
 	}
@@ -94,8 +91,7 @@ static class Scenes
 		GameObject lockPanel = Obj ("LockPanel", root, "lockpanel");
 		lockPanel.AddComponent<UIPanel> ();
 		Obj ("LockLabel", lockPanel).AddComponent<UILabel> ();
-		foreach (string name in new[] { "LeftButton", "RightButton", "BackButton", "NextButton" })
-			Button<VahicleSelectionListener> (root, name);
+		Buttons<VahicleSelectionListener> (root, "LeftButton", "RightButton", "BackButton", "NextButton");
 		return root;
 	}
 
@@ -116,8 +112,7 @@ static class Scenes
 			level.transform.localPosition = new Vector3 (i * 0.5f, 0, 0);
 			for (int k = 0; k < 9; k++) (k == 0 || k > 3 ? Sprite (parts[k], level, parts[k].ToLower ()) : Obj (parts[k], level)).SetActive (k < 4);
 		}
-		Button<LevelSelectionListener> (root, "BackButton");
-		Button<LevelSelectionListener> (root, "NextButton");
+		Buttons<LevelSelectionListener> (root, "BackButton", "NextButton");
 		return root;
 	}
 
@@ -134,8 +129,7 @@ static class Scenes
 	static GameObject RateUsMenu ()
 	{
 		GameObject root = Obj ("RateUsMenu", null, "RateUsMenu");
-		Button<SubMenuListener> (root, "LikeButton");
-		Button<SubMenuListener> (root, "DisLikeButton");
+		Buttons<SubMenuListener> (root, "LikeButton", "DisLikeButton");
 		return root;
 	}
 
@@ -147,7 +141,7 @@ static class Scenes
 		rating.stars = new GameObject[3];
 		for (int i = 0; i < 3; i++) (rating.stars[i] = Sprite ("Star" + (i + 1), sub, "star")).SetActive (false);
 		Sprite ("CarUnlockPopUp", sub, "carunlock", "CarUnlockPopUp").GetComponent<UISprite> ().enabled = false;
-		foreach (string name in new[] { "NextButton", "RestartButton", "MenuButton" }) Button<SubMenuListener> (sub, name);
+		Buttons<SubMenuListener> (sub, "NextButton", "RestartButton", "MenuButton");
 		return root;
 	}
 
@@ -158,16 +152,14 @@ static class Scenes
 		GameObject sub = SubMenu (root, "FailSubMenu");
 		foreach (string reason in new[] { "GotAccident", "TimeOut", "TrafficRule" })
 			Sprite (reason, sub, reason.ToLower (), reason).GetComponent<UISprite> ().enabled = false;
-		Button<SubMenuListener> (sub, "RestartButton");
-		Button<SubMenuListener> (sub, "MenuButton");
+		Buttons<SubMenuListener> (sub, "RestartButton", "MenuButton");
 		return root;
 	}
 
 	static GameObject PauseMenu ()
 	{
 		GameObject root = Obj ("PauseMenu", null, "PauseMenu");
-		GameObject sub = SubMenu (root, "PauseSubMenu");
-		foreach (string name in new[] { "ResumeButton", "RestartButton", "MenuButton" }) Button<SubMenuListener> (sub, name);
+		Buttons<SubMenuListener> (SubMenu (root, "PauseSubMenu"), "ResumeButton", "RestartButton", "MenuButton");
 		return root;
 	}
 
@@ -243,5 +235,10 @@ static class Scenes
 		go.AddComponent<T> ();
 		Sprite (name + "Sprite", go, sprite ?? name.ToLower ());
 		return go;
+	}
+
+	static void Buttons<T> (GameObject parent, params string[] names) where T : Component, new()
+	{
+		foreach (string name in names) Button<T> (parent, name);
 	}
 }

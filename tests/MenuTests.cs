@@ -1,3 +1,5 @@
+using System;
+using GoogleMobileAds.Api;
 using TapjoyUnity;
 using TapjoyUnity.Internal;
 using UnityEngine;
@@ -145,5 +147,15 @@ public class MenuTests
 		Play.Start (false, "wait 0.02");
 		Assert.False (Play.Any ("Tapjoy").GetComponent<TapjoyUnityInit> ().enabled);
 		Assert.Equal ("", new TapjoyCallbacksSample ().GetFyberUserId ());
+	}
+
+	[Fact]
+	public void J23_LibraryTypesKeepTheirValuesAndSteeringControlDoesNothing ()
+	{
+		Assert.Equal ("No fill", new AdFailedToLoadEventArgs { Message = "No fill" }.Message);
+		Assert.Equal (new[] { "Copy", "Multiply", "MultiplyDouble", "Add", "AddSmoooth", "Blend" }, Enum.GetNames (typeof (BlendMode)));
+		Play.Start (false);
+		new GameObject ("Wheel").AddComponent<SteeringControl> ();
+		Assert.Equal ("", Play.Run ("wait 0.1").Replace ("> wait 0.1", "").Trim ());
 	}
 }

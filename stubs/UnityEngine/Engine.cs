@@ -102,9 +102,12 @@ namespace UnityEngine
 			}
 			for (int i = Input.touches.Count - 1; i >= 0; i--) {
 				Touch t = Input.touches[i];
-				t.phase = TouchPhase.Stationary;
-				if (Input.touches[i].phase == TouchPhase.Ended) Input.touches.RemoveAt (i);
-				else Input.touches[i] = t;
+				if (t.phase == TouchPhase.Ended) {
+					Input.touches.RemoveAt (i);
+				} else {
+					t.phase = TouchPhase.Stationary;
+					Input.touches[i] = t;
+				}
 			}
 			Input.mouseDown = Input.mouseUp = false;
 		}
@@ -118,8 +121,9 @@ namespace UnityEngine
 			foreach (Rigidbody body in Live<Rigidbody> ()) {
 				if (!body.isKinematic) body.transform.position += body.velocity * Time.deltaTime;
 				SphereCollider own = body.GetComponent<SphereCollider> ();
+				if (own == null) continue;
 				foreach (SphereCollider other in colliders) {
-					if (own == null || other.gameObject == body.gameObject || body.destroyed) continue;
+					if (other.gameObject == body.gameObject || body.destroyed) continue;
 					float reach = own.radius + other.radius;
 					Vector3 apart = own.transform.position - other.transform.position;
 					bool inside = apart.magnitude < reach + (other.isTrigger ? 0 : 0.001f);

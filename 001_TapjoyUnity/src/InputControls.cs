@@ -104,7 +104,7 @@ public class InputControls : MonoBehaviour
         {
             gameObject.GetComponentInChildren<UISprite>().spriteName = "gearF";
             gameObject.GetComponent<UIImageButton>().normalSprite = ("gearF");
-            gameObject.GetComponent<UIImageButton>().hoverSprite = ("gearf");
+            gameObject.GetComponent<UIImageButton>().hoverSprite = ("gearF");
             gameObject.GetComponent<UIImageButton>().pressedSprite = ("gearF");
         }
         else

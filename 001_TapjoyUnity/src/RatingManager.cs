@@ -5,11 +5,12 @@ public class RatingManager : MonoBehaviour
 
     public GameObject[] stars;
     float finishTimePercentage;
-    int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 0) - 1;
+    int currentLevel;
 
 	// Use this for initialization
 	void Start ()
     {
+        currentLevel = PlayerPrefs.GetInt("CurrentLevel", 0) - 1;
         if (gameObject.name.Contains("LevelClearMenu"))
         {
             finishTimePercentage = ((Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel",0) - 1])*100);

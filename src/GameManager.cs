@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour {
 		
 		player = GameObject.FindGameObjectWithTag ("Player");
 		hudmenu = GameObject.FindGameObjectWithTag ("HudMenu");
-		SetTractorPosition ();
+		SetCarPosition ();
 		InstanstiateDescriptionPopup ();
 		
 		AudioListener.volume = 1;
@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour {
 		Instantiate (Resources.Load ("Levels/Level0" + PlayerPrefs.GetInt ("CurrentLevel", 0) ));
 	}
 	
-	private void SetTractorPosition(){
+	private void SetCarPosition(){
 		switch (PlayerPrefs.GetInt ("CurrentLevel", 0)) {
 		case 1:
 			player.transform.position = new Vector3(-119.63f, -9.838316f, -275.88f);

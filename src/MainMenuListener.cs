@@ -27,7 +27,7 @@ public class MainMenuListener : MonoBehaviour
 		{
         case "PlayButton":
                 Destroy(GameObject.FindGameObjectWithTag("MainMenu").gameObject); 
-                GameObject loadingmenu = Instantiate(Resources.Load("Menu/VahicleSelection")) as GameObject;
+                Instantiate(Resources.Load("Menu/VahicleSelection"));
                 break;
         case "RateUsButton":
                     Application.OpenURL("market://details?id=com.example.ultimate.driving.school");

@@ -145,7 +145,7 @@ public class MyCarControl : MonoBehaviour
     void ParkingComplete()
     {
         rigidbody.isKinematic = true;
-        GameObject levelClearMenu=Instantiate(Resources.Load("Menu/LevelClearMenu")) as GameObject;
+        Instantiate(Resources.Load("Menu/LevelClearMenu"));
         Constants.isParkingComplete = true;
         Invoke("ShowAds",1);
     }

@@ -39,8 +39,7 @@ public class Timer : MonoBehaviour
 			if(Constants.GameStartTime <1) 
 			{	
 				GameObject.FindGameObjectWithTag ("Player").gameObject.SendMessage("GameOver");	
-				string timerString = string.Format ("{0:00}:{1:00}:{2:00}", 0, 0, 0);
-				timerLabel.GetComponent<UILabel> ().text = timerString;
+				timerLabel.GetComponent<UILabel> ().text = string.Format ("{0:00}:{1:00}:{2:00}", 0, 0, 0);
 				isTimeUp =true;
 				Constants.GameOverReason=2;
 			}
